@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class OnlineSurvivalInfomation
+{
+    public static OnlineSurvivalInfomation i;
+    public int playerScore;
+    public int playerKill;
+    public int playerHeadshot;
+    public int competitorScore;
+    public int competitorHeadshot;
+    public OnlineSurvivalInfomation()
+    {
+        // Each new instance replaces the one that i points to.
+        i = this;
+    }
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+/// <summary>
+/// Fills each pack's coin and price labels, adding the green bonus text and the best-price and
+/// most-popular badges.
+/// </summary>
+public class ShopCoinPriceUpdate: MonoBehaviour {
+    public Transform items;
+    void Start() {
+        UpdatePrice();
+    }
+    public void UpdatePrice() {
+        for(int i = 0; i < items.childCount; i++) {
+            Transform tr = items.GetChild(i);
+            // The sibling index is the item index, so there must be no more children than table
+            // items.
+            int index = tr.GetSiblingIndex();
+            GlobalCoinFunction.ShopCoinItem ShopCoinItem = ShopCoinPref.coinsInformation.items[index];
+
+            Text coin = tr.Find("Preview/NumberOfCoin").GetComponentInChildren<Text>();
+            Text price = tr.Find("Preview/Cost").GetComponent<Text>();
+            // Badges are only switched on here, never off.
+            if(ShopCoinPref.coinsInformation.BestPriceIndex == index) {
+               tr.Find("Preview/Best Price").gameObject.SetActive(true);
+            }
+            if(ShopCoinPref.coinsInformation.MostPopularIndex == index) {
+                tr.Find("Preview/Most Popular").gameObject.SetActive(true);
+            }
+
+            int numberOfCoin = ShopCoinItem.coin;
+            int numberFreeCoin = ShopCoinItem.freecoin;
+            if (!ShopCoinFirstBuyController.isIDHadBought(index)) {
+                numberFreeCoin = numberOfCoin;
+            }
+
+
+            // A bonus equal to the base amount, as on a first buy, is drawn smaller (size 20) than
+            // a partial bonus (size 25).
+            if(numberFreeCoin > 0) {
+                if(numberFreeCoin < numberOfCoin) {
+                    coin.text = numberOfCoin + "<color=#02FE2BFF><size=25>+"+ numberFreeCoin + "</size></color>";
+                }else {
+                    coin.text = numberOfCoin + "<color=#02FE2BFF><size=20>+" + numberFreeCoin + "</size></color>";
+                }
+            }else {
+                coin.text = numberOfCoin.ToString();
+            }
+            price.text = ShopCoinItem.price + " $";
+            // Every call adds one more listener and none is removed; the null checks skip labels
+            // whose objects were destroyed.
+            ShopCoinPref.onCoinValueChanged += () =>{
+               
+                if(this != null && coin != null && price != null) {
+                    // On refresh the first-buy doubling is not applied, and ShopCoinItem and
+                    // numberOfCoin are the values captured when the listener was added.
+                    numberFreeCoin = ShopCoinItem.freecoin;
+                    if (numberFreeCoin > 0) {
+                        if (numberFreeCoin < numberOfCoin) {
+                            coin.text = numberOfCoin + "<color=#02FE2BFF><size=25>+" + numberFreeCoin + "</size></color>";
+                        } else {
+                            coin.text = numberOfCoin + "<color=#02FE2BFF><size=20>+" + numberFreeCoin + "</size></color>";
+                        }
+                    } else {
+                        coin.text = numberOfCoin.ToString();
+                    }
+                    price.text = ShopCoinItem.price + " $";
+                }
+            };
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class SpinItemViewController : MonoBehaviour {
+
+  public string type;
+  public Text text;
+
+  void Start() {
+    UpdateView();
+  }
+
+  public void UpdateView() {
+    int value = 0;
+    // Matching ignores case; any other type leaves the count at 0.
+    if (type.Equals("health", System.StringComparison.OrdinalIgnoreCase)) {
+      value=ItemPref.getHealthItem();
+    } else if (type.Equals("superdamage", System.StringComparison.OrdinalIgnoreCase)) {
+      value=ItemPref.getSuperDamageItem();
+    } else if (type.Equals("shield", System.StringComparison.OrdinalIgnoreCase)) {
+      value=ItemPref.getShieldItem();
+    } else if (type.Equals("freeze", System.StringComparison.OrdinalIgnoreCase)) {
+      value=ItemPref.getFreezeItem();
+    }
+    text.text = value.ToString();
+  }
+
+}
