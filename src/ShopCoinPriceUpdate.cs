@@ -54,9 +54,13 @@ public class ShopCoinPriceUpdate: MonoBehaviour {
             ShopCoinPref.onCoinValueChanged += () =>{
                
                 if(this != null && coin != null && price != null) {
-                    // On refresh the first-buy doubling is not applied, and ShopCoinItem and
-                    // numberOfCoin are the values captured when the listener was added.
+                    // The labels are read again from the new table, with the same first-buy rule.
+                    ShopCoinItem = ShopCoinPref.coinsInformation.items[index];
+                    numberOfCoin = ShopCoinItem.coin;
                     numberFreeCoin = ShopCoinItem.freecoin;
+                    if (!ShopCoinFirstBuyController.isIDHadBought(index)) {
+                        numberFreeCoin = numberOfCoin;
+                    }
                     if (numberFreeCoin > 0) {
                         if (numberFreeCoin < numberOfCoin) {
                             coin.text = numberOfCoin + "<color=#02FE2BFF><size=25>+" + numberFreeCoin + "</size></color>";
