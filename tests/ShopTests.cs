@@ -135,3 +135,38 @@ public class ShopTests : GameTest
         Assert.Equal(57000, GamePref.getCoin());
     }
 }
+
+public class ShopScreenTests : GameTest
+{
+    [Fact]
+    public void TheShopOpensSwitchesAndClosesAndHidesTheBannerWhileOpen()
+    {
+        Run("tap Shop show 1");
+        Assert.True(Shown("Shop/Panels/ShopWeaponPanel"));
+        Assert.False(Shown("Shop/Panels/ShopCoinPanel"));
+        Assert.False(Find("Shop/Tabs/WeaponTab").GetComponent<Button>().interactable);
+        Assert.False(Ads.bannerShown);
+        Run("tap Shop switchTab 0");
+        Assert.True(Shown("Shop/Panels/ShopCoinPanel"));
+        Assert.True(Find("Shop/Tabs/WeaponTab").GetComponent<Button>().interactable);
+        Run("tap Shop close");
+        Assert.True(Shown("Shop"));
+        Run("wait 0.5", "tap Shop close");
+        Assert.False(Shown("Shop"));
+        Assert.True(Ads.bannerShown);
+    }
+
+    [Fact]
+    public void ClosingAfterAWeaponChangeReloadsTheSceneAndRemovedAdsKeepTheBanner()
+    {
+        Load(("WP.tStickmanAxe", 1), ("RemoveAds", 1));
+        Ads.bannerShown = true;
+        var shop = Find("Shop");
+        Run("tap Shop show 1");
+        Assert.True(Ads.bannerShown);
+        Run("tap " + Cards + "Weapon1 activeButtonClicked", "wait 0.5", "tap Shop close");
+        Assert.True(shop == null);
+        Assert.NotSame(shop, Find("Shop"));
+        Assert.Equal(2, output.ToString().Split("scene: Shop").Length - 2);
+    }
+}
