@@ -23,7 +23,7 @@ public class ItemNumberCountController : MonoBehaviour
     {
         Transform PriceLayout = transform.Find("PriceLayout");
         Transform Number = transform.Find("Number");
-        Text NumberText = Number.GetComponentInChildren<Text>();
+        Text NumberText = Number.GetComponentInChildren<Text>(true);
 
         // A type matching none of the four names (case ignored) keeps 0, so the price is shown.
         int amount = 0;

@@ -9,10 +9,14 @@ using UnityEngine.Events;
 /// </summary>
 public class ShopCoinPriceUpdate: MonoBehaviour {
     public Transform items;
+    // The refresh listeners added by the last UpdatePrice call.
+    private System.Action refreshLabels;
     void Start() {
         UpdatePrice();
     }
     public void UpdatePrice() {
+        ShopCoinPref.onCoinValueChanged -= refreshLabels;
+        refreshLabels = null;
         for(int i = 0; i < items.childCount; i++) {
             Transform tr = items.GetChild(i);
             // The sibling index is the item index, so there must be no more children than table
@@ -22,13 +26,8 @@ public class ShopCoinPriceUpdate: MonoBehaviour {
 
             Text coin = tr.Find("Preview/NumberOfCoin").GetComponentInChildren<Text>();
             Text price = tr.Find("Preview/Cost").GetComponent<Text>();
-            // Badges are only switched on here, never off.
-            if(ShopCoinPref.coinsInformation.BestPriceIndex == index) {
-               tr.Find("Preview/Best Price").gameObject.SetActive(true);
-            }
-            if(ShopCoinPref.coinsInformation.MostPopularIndex == index) {
-                tr.Find("Preview/Most Popular").gameObject.SetActive(true);
-            }
+            tr.Find("Preview/Best Price").gameObject.SetActive(ShopCoinPref.coinsInformation.BestPriceIndex == index);
+            tr.Find("Preview/Most Popular").gameObject.SetActive(ShopCoinPref.coinsInformation.MostPopularIndex == index);
 
             int numberOfCoin = ShopCoinItem.coin;
             int numberFreeCoin = ShopCoinItem.freecoin;
@@ -49,9 +48,9 @@ public class ShopCoinPriceUpdate: MonoBehaviour {
                 coin.text = numberOfCoin.ToString();
             }
             price.text = ShopCoinItem.price + " $";
-            // Every call adds one more listener and none is removed; the null checks skip labels
-            // whose objects were destroyed.
-            ShopCoinPref.onCoinValueChanged += () =>{
+            // Each call replaces the listeners of the last one; the null checks skip labels whose
+            // objects were destroyed.
+            refreshLabels += () =>{
                
                 if(this != null && coin != null && price != null) {
                     // The labels are read again from the new table, with the same first-buy rule.
@@ -74,5 +73,6 @@ public class ShopCoinPriceUpdate: MonoBehaviour {
                 }
             };
         }
+        ShopCoinPref.onCoinValueChanged += refreshLabels;
     }
 }

@@ -186,7 +186,7 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 
-        /// <summary>Searches this object, then the children that are active (or all of them).</summary>
+        /// <summary>Searches this object and its children, skipping inactive objects unless asked.</summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -196,9 +196,9 @@ namespace UnityEngine
 
         static void collect<T>(GameObject g, bool includeInactive, List<T> list)
         {
+            if (!includeInactive && !g.activeInHierarchy) return;
             list.AddRange(g.GetComponents<T>());
-            foreach (var t in g.transform.children)
-                if (includeInactive || t.gameObject.activeSelf) collect(t.gameObject, includeInactive, list);
+            foreach (var t in g.transform.children) collect(t.gameObject, includeInactive, list);
         }
 
         public T GetComponentInParent<T>()

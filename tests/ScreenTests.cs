@@ -19,6 +19,9 @@ public class ScreenTests : GameTest
         item.type = "armor";
         item.UpdateNumberCount();
         Assert.True(Shown("Items/Shield/PriceLayout"));
+        item.type = "shield";
+        item.UpdateNumberCount();
+        Assert.Equal("2", TextOf("Items/Shield/Number"));
         var spin = Find("Spin/Shield").GetComponent<SpinItemViewController>();
         spin.type = "armor";
         spin.UpdateView();
