@@ -35,7 +35,7 @@ public class OnlineSelectModeController : MonoBehaviour {
         if(countdownNumber == null || survivalNumber == null || OnlineLoginUIController.successInfo == null) {
             return;
         }
-        countdownNumber.text = GameLanguage.getText("OnlinePeopleCount") + " " + socketplugin.ShareNetWork.timesmodenumberonline + "";
-        survivalNumber.text = GameLanguage.getText("OnlinePeopleCount") + " " + socketplugin.ShareNetWork.survalmodenumberonline + "";
+        countdownNumber.text = GameLanguage.getText("OnlinePeopleCount") + " " + socketplugin.ShareNetWork.timesmodenumberonline;
+        survivalNumber.text = GameLanguage.getText("OnlinePeopleCount") + " " + socketplugin.ShareNetWork.survalmodenumberonline;
     }
 }

@@ -31,13 +31,13 @@ public class ShopCharacterAnimationImageController : MonoBehaviour {
     {
         yield return new WaitForSecondsRealtime(delay);
 
-        Spine.TrackEntry SkillTrack = SkeletonGraphic.AnimationState.SetAnimation(0, SkillKey, false);
+        SkeletonGraphic.AnimationState.SetAnimation(0, SkillKey, false);
 
         // SkillTime of zero or less waits the skill clip's own duration; a missing SkillKey
         // animation would throw here.
         yield return new WaitForSecondsRealtime(SkillTime <= 0 ? SkeletonGraphic.Skeleton.data.FindAnimation(SkillKey).duration : SkillTime);
 
-        Spine.TrackEntry IdleTrack = SkeletonGraphic.AnimationState.SetAnimation(0, IdleKey, true);
+        SkeletonGraphic.AnimationState.SetAnimation(0, IdleKey, true);
 
         // Each run schedules the next, so one chain lives while enabled; disabling stops it and
         // OnEnable starts a fresh one.

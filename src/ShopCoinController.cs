@@ -79,7 +79,7 @@ public class ShopCoinController: MonoBehaviour {
     /// </summary>
     public void addCoin(int numberOfCOin) {
         GamePref.addCoin(numberOfCOin);
-        bool archive = ArchievementList.instance.addBuyCoinsAchievement(1);
+        ArchievementList.instance.addBuyCoinsAchievement(1);
         var bar = FindObjectOfType(typeof(CoinController)) as CoinController;
         if (bar != null) {
             bar.updateUI(0, .6f);

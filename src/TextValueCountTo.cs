@@ -26,7 +26,7 @@ public class TextValueCountTo : MonoBehaviour
                 text.text = valueTo.ToString();
                 return;
             }
-            float deltaToValue = (float)valueTo - currentValue;
+            float deltaToValue = valueTo - currentValue;
             float deltaTime = duration - time;
             
             // Moves by the remaining gap times the share of time left used this frame, so the
