@@ -25,8 +25,8 @@ public class TenisTrialAnimationController: MonoBehaviour {
             NewTenis.transform.position = ShotPoint.position;
             NewTenis.transform.rotation = Quaternion.Euler(0, 0, ShotAngles[i]);
             // Clears trails so a new copy draws no streak from the template's old position.
-            foreach(var tail in NewTenis.GetComponentsInChildren<TrailRenderer>(true)) {
-                tail.Clear();
+            foreach(var trail in NewTenis.GetComponentsInChildren<TrailRenderer>(true)) {
+                trail.Clear();
             }
             NewTenis.gameObject.SetActive(true);
             NewTenis.shot(Force);

@@ -22,8 +22,8 @@ public class WeaponAnimationController : MonoBehaviour {
         }
     }
     public void StopTrail() {
-        foreach (var particle in GetComponentsInChildren<TrailRenderer>(true)) {
-            particle.Clear();
+        foreach (var trail in GetComponentsInChildren<TrailRenderer>(true)) {
+            trail.Clear();
         }
     }
 }
